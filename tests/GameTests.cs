@@ -141,8 +141,9 @@ public class GameTests
 				Engine.Run (0.1f);
 				Engine.Click ("startBtn");
 			}
-			GameObject balloon = Balloons ().Find (b => left.Contains (b.GetComponent<NormalBalloon> ().balloonType) && b.transform.position.y < 0 && Tappable (b) && string.CompareOrdinal (Text ("timeText"), "00:10") > 0);
-			if (balloon != null) {
+			bool timeLeft = string.CompareOrdinal (Text ("timeText"), "00:10") > 0;
+			GameObject balloon = Balloons ().Find (b => left.Contains (b.GetComponent<NormalBalloon> ().balloonType) && b.transform.position.y < 0 && Tappable (b));
+			if (timeLeft && balloon != null) {
 				int type = balloon.GetComponent<NormalBalloon> ().balloonType;
 				left.Remove (type);
 				Engine.Click (balloon.name);
