@@ -346,8 +346,7 @@ public class GamePlayController : MonoBehaviour {
 	{
 		// Iterating the returned Transform walks the direct children of tempObjs, where balloons
 		// and score texts are parented.
-		Transform tarr = tempObjs.GetComponentInChildren<Transform> ();
-		foreach (Transform child in tarr) {
+		foreach (Transform child in tempObjs.GetComponentInChildren<Transform> ()) {
 			if (child.gameObject.GetComponent<TweenPosition> () != null) {
 				child.gameObject.GetComponent<TweenPosition> ().enabled = state;
 			}
